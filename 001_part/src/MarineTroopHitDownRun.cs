@@ -243,7 +243,7 @@ public class MarineTroopHitDownRun: MonoBehaviour
                         {
 							isZombieHit=true;
                             
-                            Invoke("ZombieHitPlayer", 1.3f);
+                            Invoke("SoliderHitPlayer", 1.3f);
 												
 						}
 						

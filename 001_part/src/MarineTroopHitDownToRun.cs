@@ -209,7 +209,7 @@ public class MarineTroopHitDownToRun : MonoBehaviour
                         {
 							isZombieHit=true;
                             
-                            Invoke("ZombieHitPlayer", 1.3f);
+                            Invoke("SoliderHitPlayer", 1.3f);
 												
 						}
                     }

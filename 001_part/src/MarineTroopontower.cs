@@ -196,7 +196,7 @@ public class MarineTroopontower : MonoBehaviour
                         {
 							isZombieHit=true;
                             
-                            Invoke("ZombieHitPlayer", 1.3f);
+                            Invoke("SoliderHitPlayer", 1.3f);
 												
 						}
 						
