@@ -272,6 +272,10 @@ public class MarineTroopHitDownRun: MonoBehaviour
 
             
     }
+void ZombieRun()
+{
+	model.animation.Play(moveAnim.name);
+}
 private void SoliderHitPlayer()
 {
 		

@@ -237,6 +237,10 @@ public class MarineTroopHitDownToRun : MonoBehaviour
 
             
     }
+void ZombieRun()
+{
+	model.animation.Play(moveAnim.name);
+}
 private void SoliderHitPlayer()
 {
 		

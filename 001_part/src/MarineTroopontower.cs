@@ -222,6 +222,10 @@ public class MarineTroopontower : MonoBehaviour
 
             
     }
+void ZombieRun()
+{
+	model.animation.Play(moveAnim.name);
+}
 private void SoliderHitPlayer()
 {
 		
