@@ -452,7 +452,7 @@ public class GamePlay : MonoBehaviour
 			isReadarShow = false;
 			if(Application.platform == RuntimePlatform.WindowsEditor){
 			}
-			Load();
+			StartCoroutine(Load());
 
 			isPause = false;
 			print ("Restart");
@@ -469,7 +469,7 @@ public class GamePlay : MonoBehaviour
 			isRedarShowing=false;
 			isGamePaused = false;
 			
-			Load();
+			StartCoroutine(Load());
 			isHideCrossOver=false;
 			if(PlayerPrefs.GetString("MusicPlay")=="False")
 			{
