@@ -44,10 +44,9 @@ public static class Scenes
 		FPSController fpsController = player.AddComponent<FPSController>();
 		FPSInputController fpsInputController = player.AddComponent<FPSInputController>();
 		GunHanddle gunHandle = player.AddComponent<GunHanddle>();
-		GameObject mainCamera = new GameObject("Main Camera");
-		mainCamera.tag = "MainCamera";
-		mainCamera.AddComponent<Camera>();
-		new GameObject("Gun Camera").AddComponent<Camera>();
+		Camera mainCamera = new GameObject("Main Camera").AddComponent<Camera>();
+		mainCamera.gameObject.tag = "MainCamera";
+		Camera gunCamera = new GameObject("Gun Camera").AddComponent<Camera>();
 
 		GameObject explosion = new GameObject("Explosion");
 		explosion.transform.position = new Vector3(0f, 0f, 30f);
@@ -69,8 +68,8 @@ public static class Scenes
 		missile.transform.position = new Vector3(0f, 0f, 30f);
 		MissileFire missileFire = missile.AddComponent<MissileFire>();
 		missileFire.playerCamera = missile.AddComponent<Camera>();
-		missileFire.mainCamera = mainCamera.GetComponent<Camera>();
-		missileFire.gunView = GameObject.Find("Gun Camera").GetComponent<Camera>();
+		missileFire.mainCamera = mainCamera;
+		missileFire.gunView = gunCamera;
 		missileFire.fpsController = fpsController;
 		missileFire.fpsInputController = fpsInputController;
 		missileFire.gunHandle = gunHandle;

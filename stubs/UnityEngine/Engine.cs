@@ -44,7 +44,7 @@ namespace UnityEngine
 		/// </summary>
 		public static void Click(float x, float y)
 		{
-			GUI.pending = new Rect(x, y, 0f, 0f);
+			GUI.pending = new Vector3(x, y, 0f);
 		}
 
 		public static void Press(KeyCode key)

@@ -33,8 +33,8 @@ namespace UnityEngine
 	{
 		public static GUISkin skin = new GUISkin();
 		public static int depth;
-		internal static Rect? pending;
-		internal static Rect? click;
+		internal static Vector3? pending;
+		internal static Vector3? click;
 		internal static List<Drawing> drawn = new List<Drawing>();
 		internal static float layoutY;
 

@@ -96,7 +96,6 @@ namespace UnityEngine
 				float sinX = Math.Max(-1f, Math.Min(1f, -2f * (y * z - w * x)));
 				return new Vector3(Degrees(Math.Asin(sinX)), Degrees(Math.Atan2(2f * (x * z + w * y), 1f - 2f * (x * x + y * y))), Degrees(Math.Atan2(2f * (x * y + w * z), 1f - 2f * (x * x + z * z))));
 			}
-			set { this = Euler(value.x, value.y, value.z); }
 		}
 
 		public static Quaternion operator *(Quaternion a, Quaternion b)
@@ -177,7 +176,7 @@ namespace UnityEngine
 		{
 		}
 
-		internal bool Holds(Rect point)
+		internal bool Holds(Vector3 point)
 		{
 			return point.x >= x && point.x < x + width && point.y >= y && point.y < y + height;
 		}

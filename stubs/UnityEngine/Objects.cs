@@ -140,7 +140,6 @@ namespace UnityEngine
 		public string tag
 		{
 			get { return gameObject.tag; }
-			set { gameObject.tag = value; }
 		}
 
 		public Rigidbody rigidbody
@@ -161,11 +160,6 @@ namespace UnityEngine
 		public T GetComponent<T>() where T : Component
 		{
 			return gameObject.GetComponent<T>();
-		}
-
-		public Component GetComponent(string type)
-		{
-			return gameObject.GetComponent(type);
 		}
 
 		internal virtual Component Copy()
