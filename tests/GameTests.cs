@@ -56,6 +56,7 @@ public class GameTests
 	[Fact]
 	public void MainMenuHelpStaysUntilAKeyAndEscapeAsksBeforeQuitting()
 	{
+		PlayerPrefs.SetInt("bestscore", 7);
 		Load(0);
 		Click(1700, 50);
 		Frames(2);
@@ -71,7 +72,7 @@ public class GameTests
 		Key(KeyCode.Escape);
 		Click(600, 650);
 		Assert.True(Engine.HasQuit);
-		Assert.Empty(Engine.Prefs);
+		Assert.Equal(7, PlayerPrefs.GetInt("bestscore"));
 	}
 
 	[Fact]

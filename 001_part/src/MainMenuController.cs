@@ -245,8 +245,9 @@ public class MainMenuController : MonoBehaviour
 				UnityEngine.Debug.Log("Quit");
 				PlayerPrefs.SetInt("Resume", 0);
 				UnityEngine.Debug.Log(PlayerPrefs.GetInt("MainMenu"));
-				// DeleteAll clears every key, so the next launch starts with music and sound on.
-				PlayerPrefs.DeleteAll();
+				// Only MainMenu and Resume are reset, so the next launch starts with music on and the
+				// other keys, the best score among them, are kept.
+				PlayerPrefs.Save();
 				Application.Quit();
 			}
 			if (GUI.Button(new Rect((float)Screen.width * 0.62f, (float)Screen.height * 0.55f, (float)Screen.width * 0.125f, (float)Screen.height * 0.125f), string.Empty))
