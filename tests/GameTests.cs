@@ -97,6 +97,17 @@ public class GameTests
 		Assert.True(Drew("leveltex2"));
 		Click(200, 850);
 		Assert.Equal("level2", Application.loadedLevelName);
+		Frames(1);
+		Key(KeyCode.Escape);
+		Click(1200, 500);
+		Frames(1);
+		Key(KeyCode.Escape);
+		Click(700, 700);
+		Frames(1);
+		Assert.False(Engine.HasQuit || Drew("texQuit"));
+		Key(KeyCode.Escape);
+		Click(1400, 880);
+		Assert.True(Engine.HasQuit);
 	}
 
 	[Fact]

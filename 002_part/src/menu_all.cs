@@ -225,10 +225,10 @@ public Texture previous;
 			{
 				GUI.DrawTexture (new Rect (SW*0.2f, SH*0.2f, SW*0.6f, SH*0.6f), texQuit);
 				if (GUI.Button (new Rect ( SW * 0.29f , SH * 0.618f, SW * 0.15f, SH * 0.07f), texNo, mySkin.customStyles [0])) {
-					Application.Quit();
+					isQuit = false;
 				}
 				if(GUI.Button (new Rect (SW * 0.68f, SH * 0.78f, SW * 0.11f, SH * 0.07f), texYes, mySkin.customStyles [0])){
-					isQuit = false;
+					Application.Quit();
 				}
 				
 				print("Yes button clicked");
