@@ -23,6 +23,7 @@ public class GameTests
 	{
 		PlayerPrefs.DeleteAll();
 		Time.timeScale = 1f;
+		Engine.Step = 1f / 60f;
 		AudioListener.volume = 1f;
 		Engine.HasQuit = false;
 		MainMenuController.isQuit = false;
@@ -146,9 +147,10 @@ public class GameTests
 		Frames(300);
 		Assert.InRange(Vector3.Distance(soldier.transform.position, new Vector3(0f, 0f, -45f)), 4.5f, 5f);
 		Assert.True(soldier.animation.IsPlaying("attackAnim"));
+		Engine.Step = 1f / 30f;
 		float health = GamePlay.playerHealth;
 		Frames(1);
-		Assert.Equal(health - 0.9f, GamePlay.playerHealth, 3);
+		Assert.Equal(health - 1.8f, GamePlay.playerHealth, 3);
 		Assert.Contains("sound played: zombieAttack1", Lines());
 		Assert.DoesNotContain("couldn't be called", log.ToString());
 		for (int frame = 0; frame < 1200 && GamePlay.playerHealth > 0f; frame++)
@@ -175,9 +177,10 @@ public class GameTests
 		Assert.True(soldier.animation.IsPlaying("moveAnim"));
 		Move(57f, 0f, 2f);
 		Frames(10);
+		Engine.Step = 1f / 30f;
 		float health = GamePlay.playerHealth;
 		Frames(1);
-		Assert.Equal(health - 0.5f, GamePlay.playerHealth, 3);
+		Assert.Equal(health - 1f, GamePlay.playerHealth, 3);
 		Assert.True(Drew("blood"));
 		Assert.Equal(place, soldier.transform.position);
 		Key(KeyCode.Escape);
@@ -197,9 +200,14 @@ public class GameTests
 		Move(-34f, 0f, 0f);
 		Frames(300);
 		Assert.InRange(Vector3.Distance(soldier.transform.position, soldier.destPoint.position), 4.5f, 5f);
+		Engine.Step = 1f / 30f;
 		float health = GamePlay.playerHealth;
 		Frames(1);
-		Assert.Equal(health - 3f, GamePlay.playerHealth, 3);
+		Assert.Equal(health - 6f, GamePlay.playerHealth, 3);
+		Key(KeyCode.Escape);
+		health = GamePlay.playerHealth;
+		Frames(30);
+		Assert.Equal(health, GamePlay.playerHealth);
 	}
 
 	[Fact]

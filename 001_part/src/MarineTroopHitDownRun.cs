@@ -208,13 +208,13 @@ public class MarineTroopHitDownRun: MonoBehaviour
 								 audio.PlayOneShot(playerHit2);
 							
 							}
-						 		// Damage is applied every frame the ray hits while unpaused. At 60
-						 		// fps, level1 loses 54 health per second and level2 loses 78. Any
-						 		// other level takes no damage.
+						 		// Damage is scaled by the frame time while the ray hits and the game
+						 		// is unpaused: level1 loses 54 health per second and level2 loses 78,
+						 		// at any frame rate. Any other level takes no damage.
 						 		if(Application.loadedLevelName=="level1")
-							     GamePlay.playerHealth-=0.9f;
+							     GamePlay.playerHealth-=54f*Time.deltaTime;
 						 		if(Application.loadedLevelName=="level2")
-							     GamePlay.playerHealth-=1.3f;
+							     GamePlay.playerHealth-=78f*Time.deltaTime;
 							
 							// counter wraps at 60, so the check at 20 plays playerHit2 once per 60
 							// hitting frames.

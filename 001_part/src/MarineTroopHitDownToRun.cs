@@ -186,9 +186,10 @@ public class MarineTroopHitDownToRun : MonoBehaviour
 						{
 							print(hit.collider.tag);
 						
-						 // Takes 3 health per frame per soldier with no level or GamePlay.isPause
-						 // check. That is 180 per second at 60 fps.
-						 GamePlay.playerHealth-=3f;
+						 // Takes 180 health per second per soldier while unpaused, at any frame
+						 // rate, with no level check.
+						 if(!GamePlay.isPause)
+						 GamePlay.playerHealth-=180f*Time.deltaTime;
 					
 						
 						}

@@ -174,9 +174,8 @@ public class MarineTroopontower : MonoBehaviour
 							 isDrawBloodTexture= true;
 							 if(!GamePlay.isPause)
 						 {
-							// 0.5 health per frame while unpaused, which is 30 per second at 60
-							// fps.
-							GamePlay.playerHealth-=0.5f;
+							// 30 health per second while unpaused, at any frame rate.
+							GamePlay.playerHealth-=30f*Time.deltaTime;
 						}
 						
 						}

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (4.x API), which can't run here. It holds only the types and
-// members that the game's scripts call, and runs them as the engine would: fixed frames of 1/60 s,
+// members that the game's scripts call, and runs them as the engine would: frames of 1/60 s or Step,
 // scenes, timers, prefs, input and IMGUI. What a screen, speaker, browser or ad would show is one
 // line on standard output; Debug.Log writes to standard error, as a player log. Engine is the
 // host's side: the build's scenes, frames, clicks and keys.
@@ -12,7 +12,10 @@ namespace UnityEngine
 {
 	public static class Engine
 	{
-		public const float Step = 1f / 60f;
+		/// <summary>
+		/// The length of a frame in seconds: 1/60 unless the host sets another rate.
+		/// </summary>
+		public static float Step = 1f / 60f;
 
 		/// <summary>
 		/// The build's scene list, in index order: each scene's name and the code that builds it.
