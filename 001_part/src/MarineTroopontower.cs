@@ -215,9 +215,9 @@ public class MarineTroopontower : MonoBehaviour
     {
 
                
-                animation.CrossFade(attackAnim.name);
+                model.animation.CrossFade(attackAnim.name);
                 Invoke("Spark", 0.5f);
-                yield return new WaitForSeconds(animation[attackAnim.name].length);
+                yield return new WaitForSeconds(model.animation[attackAnim.name].length);
 
             
     }
