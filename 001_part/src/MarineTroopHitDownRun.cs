@@ -95,7 +95,7 @@ public class MarineTroopHitDownRun: MonoBehaviour
 					 model.animation[ReloadAnim.name].wrapMode= WrapMode.Once;
         			 model.animation[ReloadAnim.name].layer=6;
         		   
-        			 animation.Play(ReloadAnim.name);
+        			 model.animation.Play(ReloadAnim.name);
 					Invoke("ReloadAnimStop",2f);
 						rigidbody.constraints = RigidbodyConstraints.FreezePosition|RigidbodyConstraints.FreezeRotation; 
 					isEnemyReloadComplete=true;

@@ -83,7 +83,7 @@ public class MarineTroopontower : MonoBehaviour
 					 model.animation[ReloadAnim.name].wrapMode= WrapMode.Once;
         			 model.animation[ReloadAnim.name].layer=6;
         		   
-        			 animation.Play(ReloadAnim.name);
+        			 model.animation.Play(ReloadAnim.name);
 					Invoke("ReloadAnimStop",2f);
 						rigidbody.constraints = RigidbodyConstraints.FreezePosition|RigidbodyConstraints.FreezeRotation; 
 						
