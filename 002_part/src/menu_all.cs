@@ -237,14 +237,16 @@ public Texture previous;
 		}
 		
         // loadlevel and nextlevel are static, so they keep their values across
-        // Application.LoadLevel. These screens are drawn regardless of the background flag. Each
-        // button clears one flag and sets the other, so only one screen shows at a time.
+        // Application.LoadLevel. These screens are drawn regardless of the background flag. The
+        // arrow buttons clear one flag and set the other, so only one screen shows at a time, and a
+        // button that loads a level clears its screen's flag.
         if (loadlevel == true) {
             GUI.DrawTexture(new Rect(0, 0, SW, SH), levelbg);
             GUI.DrawTexture(new Rect(SW * 0.4f, SH * 0.55f, SW * 0.28f, SH * 0.17f), leveltex);
             
             if(GUI.Button(new Rect(SW * 0.064f, SH *0.69f, SW * 0.16f, SH * 0.19f), "" ,mySkin.customStyles[10]))
             {
+                loadlevel = false;
                
                 Application.LoadLevel(1); 
             }
@@ -272,6 +274,7 @@ public Texture previous;
             
             if (GUI.Button(new Rect(SW * 0.064f, SH * 0.69f, SW * 0.16f, SH * 0.19f), "", mySkin.customStyles[10]))
             {
+                nextlevel = false;
 
                 Application.LoadLevel(2);
             }
