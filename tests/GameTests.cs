@@ -127,6 +127,7 @@ public class GameTests
 	[Fact]
 	public void LevelCountsDownAndPausesWithOneAd()
 	{
+		PlayerPrefs.SetString("SoundOn", "False");
 		Load(1);
 		GamePlay gamePlay = Find<GamePlay>();
 		Frames(30);
@@ -142,6 +143,7 @@ public class GameTests
 		Assert.False(gamePlay.fpsController.enabled || gamePlay.fpsInputController.enabled || gamePlay.gunHandle.enabled);
 		Assert.True(Drew("gamePause"));
 		Click(520, 500);
+		Assert.Equal(0f, AudioListener.volume);
 		Assert.True(gamePlay.fpsController.enabled && gamePlay.fpsInputController.enabled && gamePlay.gunHandle.enabled);
 		Key(KeyCode.Escape);
 		Click(850, 500);

@@ -425,7 +425,7 @@ public class GamePlay : MonoBehaviour
 		}
 		if (isPause &&	GUI.Button (new Rect (Screen.width * 0.26f, Screen.height * 0.45f, Screen.width * 0.13f, Screen.height * 0.15f),string.Empty,guiSkin.customStyles [4])) 
 		{
-			AudioListener.volume=1;
+			AudioListener.volume=PlayerPrefs.GetString ("SoundOn")=="False"?0:1;
 			isReadarShow = false;
 			isGamePaused = false;
 
