@@ -216,7 +216,7 @@ public class MainMenuController : MonoBehaviour
 				}
 				if (GUI.Button(new Rect((float)Screen.width * 0.09f, (float)Screen.height * 0.63f, (float)Screen.width * 0.33f, (float)Screen.height * 0.178f), string.Empty, this.guiSkin.customStyles[3]))
 				{
-					Application.OpenURL("http://www.facebook.com/sharer.php?u='https://play.google.com/store/apps/details?id=com.example.commandohostagerescue");
+					Application.OpenURL("http://www.facebook.com/sharer.php?u=https://play.google.com/store/apps/details?id=com.example.commandohostagerescue");
 				}
 				if (GUI.Button(new Rect((float)Screen.width * 0.845f, (float)Screen.height * 0.01f, (float)Screen.width * 0.1f, (float)Screen.height * 0.1f), string.Empty, this.guiSkin.customStyles[7]))
 				{

@@ -217,7 +217,7 @@ public Texture previous;
 						Application.OpenURL ("https://play.google.com/store/search?q=belvobex&hl=en");
 				}
 				if (GUI.Button (new Rect (SW * 0.02f, SH * 0.52f, SW * 0.28f, SH * 0.17f), "", mySkin.customStyles [3])) {
-					Application.OpenURL ("http://www.facebook.com/sharer.php?u='https://play.google.com/store/apps/details?id=com.briletor.jungleanimalhunting");
+					Application.OpenURL ("http://www.facebook.com/sharer.php?u=https://play.google.com/store/apps/details?id=com.briletor.jungleanimalhunting");
 				}
 				}
 			}
