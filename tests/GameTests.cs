@@ -159,6 +159,12 @@ public class GameTests
 		Move(0f, 0f, -45f);
 		Frames(1);
 		Assert.True(soldier.enabled);
+		Frames(150);
+		Key(KeyCode.Escape);
+		Click(850, 500);
+		Frames(1);
+		soldier = Find<MarineTroopHitDownRun>();
+		Move(0f, 0f, -45f);
 		Frames(300);
 		Assert.InRange(Vector3.Distance(soldier.transform.position, new Vector3(0f, 0f, -45f)), 4.5f, 5f);
 		Assert.True(soldier.animation.IsPlaying("attackAnim"));
@@ -184,6 +190,11 @@ public class GameTests
 	public void TowerSoldierTurnsInPlaceAndShootsOnlyWhileTheGameRuns()
 	{
 		Load(1);
+		Move(57f, 0f, 2f);
+		Frames(10);
+		Key(KeyCode.Escape);
+		Click(850, 500);
+		Frames(1);
 		MarineTroopontower soldier = Find<MarineTroopontower>();
 		Vector3 place = soldier.transform.position;
 		Move(50f, 0f, 10f);

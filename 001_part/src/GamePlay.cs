@@ -157,6 +157,8 @@ public class GamePlay : MonoBehaviour
 		help=false;
 		isRedarShowing=false;
 		levelClearEscPressed=false;
+		MarineTroopHitDownRun.isEnemyHitDown=false;
+		MarineTroopontower.isEnemyHitDown=false;
 		loadResources ();
 		playerHealth = 1000f;
 		loadResources ();
