@@ -88,32 +88,19 @@ public class GameTests
 		Click(1400, 300);
 		Click(100, 200);
 		Assert.Equal("level1", Application.loadedLevelName);
-		Frames(1);
-		Key(KeyCode.Escape);
-		Click(1200, 500);
-		Assert.Equal(0, Application.loadedLevel);
-		Frames(1);
+		ToTheMenu();
 		Assert.True(Drew("leveltex"));
 		Click(1500, 850);
 		Assert.True(Drew("leveltex2"));
 		Click(200, 850);
 		Assert.Equal("level2", Application.loadedLevelName);
-		Frames(1);
-		Key(KeyCode.Escape);
-		Click(1200, 500);
-		Frames(1);
+		ToTheMenu();
 		Assert.False(Drew("leveltex2"));
 		Click(100, 200);
-		Frames(1);
-		Key(KeyCode.Escape);
-		Click(1200, 500);
-		Frames(1);
+		ToTheMenu();
 		Click(200, 850);
 		Assert.Equal("level1", Application.loadedLevelName);
-		Frames(1);
-		Key(KeyCode.Escape);
-		Click(1200, 500);
-		Frames(1);
+		ToTheMenu();
 		Assert.False(Drew("leveltex"));
 		Key(KeyCode.Escape);
 		Click(700, 700);
@@ -278,6 +265,19 @@ public class GameTests
 		Scenes.Register(menuAll);
 		Engine.LoadLevel(level);
 		Engine.Frame();
+	}
+
+	/// <summary>
+	/// Pauses the level and takes the pause dialog's Main menu button, then runs the menu's first
+	/// frame.
+	/// </summary>
+	static void ToTheMenu()
+	{
+		Frames(1);
+		Key(KeyCode.Escape);
+		Click(1200, 500);
+		Assert.Equal(0, Application.loadedLevel);
+		Frames(1);
 	}
 
 	static void Frames(int count)
