@@ -11,8 +11,8 @@ public static class Scenes
 	static readonly Type[] art = { typeof(Texture), typeof(AudioClip), typeof(AnimationClip), typeof(GUISkin), typeof(GUIStyle) };
 
 	/// <summary>
-	/// A 1920 x 1080 screen and the scenes in Unity's order: 0 the main menu (002_part's menu_all
-	/// where asked for), 1 level1 and 2 level2.
+	/// A 1920 x 1080 screen and the scenes in Unity's order: 0 the main menu (menu_all where asked
+	/// for), 1 level1 and 2 level2.
 	/// </summary>
 	public static void Register(bool menuAll)
 	{
