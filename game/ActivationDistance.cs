@@ -19,7 +19,7 @@ public class ActivationDistance : MonoBehaviour
 	{
 		// The check is inclusive, so a player exactly enemyActivationDistance away enables the
 		// troop script.
-		if (Vector3.Distance(this.target.transform.position, this.Fighter.transform.position) <= (float)this.enemyActivationDistance)
+		if (Vector3.Distance(this.target.transform.position, this.Fighter.transform.position) <= this.enemyActivationDistance)
 		{
 			this.marinactivate.enabled = true;
 		}

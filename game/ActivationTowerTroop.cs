@@ -19,7 +19,7 @@ public class ActivationTowerTroop : MonoBehaviour
 	{
 		// The check is inclusive and runs every frame, enabling or disabling the tower troop
 		// script as the player moves.
-		if (Vector3.Distance(this.target.transform.position, this.Fighter.transform.position) <= (float)this.enemyActivationDistance)
+		if (Vector3.Distance(this.target.transform.position, this.Fighter.transform.position) <= this.enemyActivationDistance)
 		{
 			this.marinactivate.enabled = true;
 		}

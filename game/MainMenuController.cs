@@ -70,7 +70,7 @@ public class MainMenuController : MonoBehaviour
 	/// A square with side 25.6% of screen height, in the bottom-left corner. At height 1080 the
 	/// side is 276.48 and y is 803.52.
 	/// </summary>
-	private Rect rectTryMe = new Rect(0f, (float)Screen.height - (float)Screen.height * 0.256f, (float)Screen.height * 0.256f, (float)Screen.height * 0.256f);
+	private Rect rectTryMe = new Rect(0f, Screen.height - Screen.height * 0.256f, Screen.height * 0.256f, Screen.height * 0.256f);
 
 	private void Awake()
 	{
@@ -80,7 +80,7 @@ public class MainMenuController : MonoBehaviour
 
 	private void Start()
 	{
-		UnityEngine.Debug.Log(PlayerPrefs.GetInt("MainMenu"));
+		Debug.Log(PlayerPrefs.GetInt("MainMenu"));
 		// GetInt returns 0 for a missing key, so a first launch counts as music on.
 		if (PlayerPrefs.GetInt("MainMenu") == 0)
 		{
@@ -90,7 +90,7 @@ public class MainMenuController : MonoBehaviour
 		if (PlayerPrefs.GetInt("Resume") == 0)
 		{
 			PlayerPrefs.SetString("MusicOn", "True");
-			UnityEngine.Debug.Log("Enter");
+			Debug.Log("Enter");
 		}
 		// MainMenu is 1 only after music was switched off in settings. That keeps the music off on
 		// the next visit.
@@ -99,7 +99,7 @@ public class MainMenuController : MonoBehaviour
 			PlayerPrefs.SetInt("MusicPlay", 0);
 			this.musicOn = false;
 			this.music.enabled = false;
-			UnityEngine.Debug.Log("ENtering");
+			Debug.Log("ENtering");
 		}
 		// This throws if no object named AdmobVNTISObject is in the scene.
 		this.admob = (AdmobVNTIS)GameObject.Find("AdmobVNTISObject").GetComponent("AdmobVNTIS");
@@ -133,7 +133,7 @@ public class MainMenuController : MonoBehaviour
 
 	private void OnGUI()
 	{
-		GUI.DrawTexture(new Rect((float)Screen.width * 0f, (float)Screen.height * 0f, (float)Screen.width, (float)Screen.height), this.BG);
+		GUI.DrawTexture(new Rect(Screen.width * 0f, Screen.height * 0f, Screen.width, Screen.height), this.BG);
 		GUI.skin = this.guiSkin;
 		// On Android the back button arrives as Escape.
 		if (Input.GetKeyDown(KeyCode.Escape))
@@ -144,24 +144,24 @@ public class MainMenuController : MonoBehaviour
 		{
 			if (this.issetting)
 			{
-				GUI.DrawTexture(new Rect((float)Screen.width * 0.15f, (float)Screen.height * 0.15f, (float)Screen.width * 0.7f, (float)Screen.height * 0.7f), this.soundDialogue);
+				GUI.DrawTexture(new Rect(Screen.width * 0.15f, Screen.height * 0.15f, Screen.width * 0.7f, Screen.height * 0.7f), this.soundDialogue);
 				// The texture shows the current state, and pressing it toggles. MainMenu and
 				// Resume are written too, so Start keeps this choice.
 				if (PlayerPrefs.GetString("MusicOn") == "True")
 				{
-					if (GUI.Button(new Rect((float)Screen.width * 0.57f, (float)Screen.height * 0.4f, (float)Screen.width * 0.25f, (float)Screen.height * 0.2f), this.music1))
+					if (GUI.Button(new Rect(Screen.width * 0.57f, Screen.height * 0.4f, Screen.width * 0.25f, Screen.height * 0.2f), this.music1))
 					{
 						this.music.enabled = false;
 						PlayerPrefs.SetInt("MusicPlay", 0);
 						PlayerPrefs.SetString("MusicOn", "False");
 						PlayerPrefs.SetInt("MainMenu", 1);
 						PlayerPrefs.SetInt("Resume", 1);
-						UnityEngine.Debug.Log(PlayerPrefs.GetInt("MainMenu"));
-						UnityEngine.Debug.Log("Value saved");
+						Debug.Log(PlayerPrefs.GetInt("MainMenu"));
+						Debug.Log("Value saved");
 						PlayerPrefs.Save();
 					}
 				}
-				else if (GUI.Button(new Rect((float)Screen.width * 0.57f, (float)Screen.height * 0.4f, (float)Screen.width * 0.25f, (float)Screen.height * 0.2f), this.demusic))
+				else if (GUI.Button(new Rect(Screen.width * 0.57f, Screen.height * 0.4f, Screen.width * 0.25f, Screen.height * 0.2f), this.demusic))
 				{
 					this.music.enabled = true;
 					PlayerPrefs.SetInt("MusicPlay", 1);
@@ -173,13 +173,13 @@ public class MainMenuController : MonoBehaviour
 				// SoundOn is only stored here. This class mutes nothing itself.
 				if (PlayerPrefs.GetString("SoundOn") == "True")
 				{
-					if (GUI.Button(new Rect((float)Screen.width * 0.32f, (float)Screen.height * 0.4f, (float)Screen.width * 0.25f, (float)Screen.height * 0.2f), this.sound))
+					if (GUI.Button(new Rect(Screen.width * 0.32f, Screen.height * 0.4f, Screen.width * 0.25f, Screen.height * 0.2f), this.sound))
 					{
 						PlayerPrefs.SetString("SoundOn", "False");
 						PlayerPrefs.Save();
 					}
 				}
-				else if (GUI.Button(new Rect((float)Screen.width * 0.32f, (float)Screen.height * 0.4f, (float)Screen.width * 0.25f, (float)Screen.height * 0.2f), this.debutton))
+				else if (GUI.Button(new Rect(Screen.width * 0.32f, Screen.height * 0.4f, Screen.width * 0.25f, Screen.height * 0.2f), this.debutton))
 				{
 					PlayerPrefs.SetString("SoundOn", "True");
 					PlayerPrefs.Save();
@@ -187,8 +187,8 @@ public class MainMenuController : MonoBehaviour
 				// This changes guiSkin's button style. Later buttons drawn without their own style
 				// use it, including the quit prompt's Yes/No buttons.
 				GUI.skin.button = this.play;
-				GUILayout.Button(this.PlayButtonTexture, new GUILayoutOption[0]);
-				if (GUI.Button(new Rect((float)Screen.width * 0.75f, (float)Screen.height * 0.2f, (float)Screen.width * 0.06f, (float)Screen.height * 0.5f), this.closeBtn))
+				GUILayout.Button(this.PlayButtonTexture);
+				if (GUI.Button(new Rect(Screen.width * 0.75f, Screen.height * 0.2f, Screen.width * 0.06f, Screen.height * 0.5f), this.closeBtn))
 				{
 					this.issetting = false;
 				}
@@ -196,29 +196,29 @@ public class MainMenuController : MonoBehaviour
 			else
 			{
 				// guiSkin must hold at least 9 custom styles, because indexes up to 8 are used.
-				if (GUI.Button(new Rect((float)Screen.width * 0.125f, (float)Screen.height * 0.48f, (float)Screen.width * 0.33f, (float)Screen.height * 0.178f), string.Empty, this.guiSkin.customStyles[8]))
+				if (GUI.Button(new Rect(Screen.width * 0.125f, Screen.height * 0.48f, Screen.width * 0.33f, Screen.height * 0.178f), string.Empty, this.guiSkin.customStyles[8]))
 				{
 					this.issetting = true;
 				}
 				GUI.skin.button = this.play;
-				GUILayout.Button(this.PlayButtonTexture, new GUILayoutOption[0]);
-				GUI.DrawTexture(new Rect((float)Screen.width * 0.4f, (float)Screen.height * 0.01f, (float)Screen.width * 0.48f, (float)Screen.height * 0.28f), this.Name);
-				if (GUI.Button(new Rect((float)Screen.width * 0.09f, (float)Screen.height * 0.175f, (float)Screen.width * 0.33f, (float)Screen.height * 0.178f), string.Empty, this.guiSkin.customStyles[1]))
+				GUILayout.Button(this.PlayButtonTexture);
+				GUI.DrawTexture(new Rect(Screen.width * 0.4f, Screen.height * 0.01f, Screen.width * 0.48f, Screen.height * 0.28f), this.Name);
+				if (GUI.Button(new Rect(Screen.width * 0.09f, Screen.height * 0.175f, Screen.width * 0.33f, Screen.height * 0.178f), string.Empty, this.guiSkin.customStyles[1]))
 				{
-					UnityEngine.Debug.Log("Play");
+					Debug.Log("Play");
 					// Loads scene index 1 in the build settings, then starts the loading spinner.
 					Application.LoadLevel(1);
 					this.Load();
 				}
-				if (GUI.Button(new Rect((float)Screen.width * 0.125f, (float)Screen.height * 0.33f, (float)Screen.width * 0.33f, (float)Screen.height * 0.178f), string.Empty, this.guiSkin.customStyles[4]) && Application.platform != RuntimePlatform.WindowsEditor)
+				if (GUI.Button(new Rect(Screen.width * 0.125f, Screen.height * 0.33f, Screen.width * 0.33f, Screen.height * 0.178f), string.Empty, this.guiSkin.customStyles[4]) && Application.platform != RuntimePlatform.WindowsEditor)
 				{
 					Application.OpenURL("https://play.google.com/store/apps/developer?id=Example%20Studio&hl=en");
 				}
-				if (GUI.Button(new Rect((float)Screen.width * 0.09f, (float)Screen.height * 0.63f, (float)Screen.width * 0.33f, (float)Screen.height * 0.178f), string.Empty, this.guiSkin.customStyles[3]))
+				if (GUI.Button(new Rect(Screen.width * 0.09f, Screen.height * 0.63f, Screen.width * 0.33f, Screen.height * 0.178f), string.Empty, this.guiSkin.customStyles[3]))
 				{
 					Application.OpenURL("http://www.facebook.com/sharer.php?u=https://play.google.com/store/apps/details?id=com.example.commandohostagerescue");
 				}
-				if (GUI.Button(new Rect((float)Screen.width * 0.845f, (float)Screen.height * 0.01f, (float)Screen.width * 0.1f, (float)Screen.height * 0.1f), string.Empty, this.guiSkin.customStyles[7]))
+				if (GUI.Button(new Rect(Screen.width * 0.845f, Screen.height * 0.01f, Screen.width * 0.1f, Screen.height * 0.1f), string.Empty, this.guiSkin.customStyles[7]))
 				{
 					this.help = true;
 				}
@@ -226,7 +226,7 @@ public class MainMenuController : MonoBehaviour
 				// closes it.
 				if (this.help)
 				{
-					GUI.DrawTexture(new Rect(0f, 0f, (float)Screen.width, (float)Screen.height), this.helpimage);
+					GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), this.helpimage);
 					if (Input.anyKey)
 					{
 						this.help = false;
@@ -238,24 +238,24 @@ public class MainMenuController : MonoBehaviour
 		// pressed.
 		if (MainMenuController.isQuit)
 		{
-			GUI.DrawTexture(new Rect((float)Screen.width * 0.2f, (float)Screen.height * 0.2f, (float)Screen.width * 0.6f, (float)Screen.height * 0.6f), this.texQuit);
-			if (GUI.Button(new Rect((float)Screen.width * 0.27f, (float)Screen.height * 0.55f, (float)Screen.width * 0.125f, (float)Screen.height * 0.125f), string.Empty))
+			GUI.DrawTexture(new Rect(Screen.width * 0.2f, Screen.height * 0.2f, Screen.width * 0.6f, Screen.height * 0.6f), this.texQuit);
+			if (GUI.Button(new Rect(Screen.width * 0.27f, Screen.height * 0.55f, Screen.width * 0.125f, Screen.height * 0.125f), string.Empty))
 			{
 				PlayerPrefs.SetInt("MainMenu", 0);
-				UnityEngine.Debug.Log("Quit");
+				Debug.Log("Quit");
 				PlayerPrefs.SetInt("Resume", 0);
-				UnityEngine.Debug.Log(PlayerPrefs.GetInt("MainMenu"));
+				Debug.Log(PlayerPrefs.GetInt("MainMenu"));
 				// Only MainMenu and Resume are reset, so the next launch starts with music on and the
 				// other keys, the best score among them, are kept.
 				PlayerPrefs.Save();
 				Application.Quit();
 			}
-			if (GUI.Button(new Rect((float)Screen.width * 0.62f, (float)Screen.height * 0.55f, (float)Screen.width * 0.125f, (float)Screen.height * 0.125f), string.Empty))
+			if (GUI.Button(new Rect(Screen.width * 0.62f, Screen.height * 0.55f, Screen.width * 0.125f, Screen.height * 0.125f), string.Empty))
 			{
 				MainMenuController.isQuit = false;
-				MonoBehaviour.print("Do not quit");
+				print("Do not quit");
 				GUI.skin.button = this.play;
-				GUILayout.Button(this.PlayButtonTexture, new GUILayoutOption[0]);
+				GUILayout.Button(this.PlayButtonTexture);
 			}
 		}
 	}

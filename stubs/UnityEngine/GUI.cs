@@ -20,10 +20,6 @@ namespace UnityEngine
 		public GUIStyle horizontalSliderThumb = new GUIStyle();
 	}
 
-	public sealed class GUILayoutOption
-	{
-	}
-
 	public sealed class GUIText : Behaviour
 	{
 		public string text = "";
@@ -83,7 +79,7 @@ namespace UnityEngine
 		/// <summary>
 		/// Laid out down from the top left of the screen, at the size the skin's button style fixes.
 		/// </summary>
-		public static bool Button(Texture image, params GUILayoutOption[] options)
+		public static bool Button(Texture image)
 		{
 			GUIStyle style = GUI.skin.button;
 			Rect position = new Rect(0f, GUI.layoutY, style.fixedWidth, style.fixedHeight);
