@@ -85,24 +85,23 @@ public class GamePlay : MonoBehaviour
 			music.enabled=true;
 		}
 		
-		// Despite the name, this holds whole seconds left. For example, 125 prints as "Time Left:
-		// 00:02:05".
-		int minutes = Mathf.FloorToInt(timeRemaining - Time.time);
+		// Whole seconds left. For example, 125 prints as "Time Left: 00:02:05".
+		int secondsLeft = Mathf.FloorToInt(timeRemaining - Time.time);
 
 		// The timer text and the health bar only show while timeBool is false. It is set true when
 		// the count reaches zero.
 		if(!timeBool)
 		{
-			if(minutes%60>9)
+			if(secondsLeft%60>9)
 			{
-				display.text = "Time Left: 00:"+"0"+(minutes/60).ToString()+":"+(minutes%60).ToString();
+				display.text = "Time Left: 00:"+"0"+(secondsLeft/60).ToString()+":"+(secondsLeft%60).ToString();
 			}
-			if(minutes%60<=9)
+			if(secondsLeft%60<=9)
 			{
-				display.text = "Time Left: 00:"+"0"+(minutes/60).ToString()+":"+"0"+(minutes%60).ToString();
+				display.text = "Time Left: 00:"+"0"+(secondsLeft/60).ToString()+":"+"0"+(secondsLeft%60).ToString();
 			}
 		}
-		if(minutes == 0)
+		if(secondsLeft == 0)
 		{
 			timeBool=true;
 			Debug.Log ("GameOver");
@@ -304,7 +303,7 @@ public class GamePlay : MonoBehaviour
 				
 				if(!isTextureFireZoom)
 				{
-					GUI.DrawTexture (new Rect (new Rect (Screen.width - 200, Screen.height * 0.64f, 200, 200)), shootTex);
+					GUI.DrawTexture (new Rect (Screen.width - 200, Screen.height * 0.64f, 200, 200), shootTex);
 				}
 				
 			}

@@ -172,10 +172,6 @@ namespace UnityEngine
 			this.height = height;
 		}
 
-		public Rect(Rect source) : this(source.x, source.y, source.width, source.height)
-		{
-		}
-
 		internal bool Holds(Vector3 point)
 		{
 			return point.x >= x && point.x < x + width && point.y >= y && point.y < y + height;
