@@ -179,9 +179,9 @@ public class MarineTroopHitDownRun: MonoBehaviour
                 isDrawBloodTexture=true;
 				Vector3 direction = player.transform.position - transform.position;
 				RaycastHit hit;
-				// The int overload excludes the maximum, so num is 0 to 4 and num == 0 has a 1 in
-				// 5 chance.
-				int num=Random.Range(0,5);
+				// The int overload excludes the maximum, so hitRoll is 0 to 4 and hitRoll == 0 has a
+				// 1 in 5 chance.
+				int hitRoll=Random.Range(0,5);
 				if(Physics.Raycast(transform.position+new Vector3(0.2f,0.2f,0.2f), direction, out hit))
 				{
 					
@@ -229,7 +229,7 @@ public class MarineTroopHitDownRun: MonoBehaviour
 						
 						}
 					
-                    if (num == 0)
+                    if (hitRoll == 0)
                     {
                         isZombieHitPlayer=true;
 						Vector3 incomingVec = hit.point - transform.position;

@@ -176,7 +176,7 @@ public class MarineTroopHitDownToRun : MonoBehaviour
                
                 Vector3 direction = player.transform.position - transform.position;
 				RaycastHit hit;
-				int num=Random.Range(0,5);
+				int hitRoll=Random.Range(0,5);
 				// The ray starts 0.4 units above the pivot.
 				if(Physics.Raycast(transform.position+new Vector3(0f,0.4f,0f), direction, out hit))
 				{
@@ -194,7 +194,7 @@ public class MarineTroopHitDownToRun : MonoBehaviour
 						
 						}
 					
-                    if (num == 0)
+                    if (hitRoll == 0)
                     {
                         isZombieHitPlayer=true;
 						Vector3 incomingVec = hit.point - transform.position;

@@ -161,7 +161,7 @@ public class MarineTroopontower : MonoBehaviour
                
 				Vector3 direction = player.transform.position - transform.position;
 				RaycastHit hit;
-				int num=Random.Range(0,5);
+				int hitRoll=Random.Range(0,5);
 				// The ray starts at the pivot with no offset, so it can strike the soldier's own
 				// colliders first.
 				if(Physics.Raycast(transform.position, direction, out hit))
@@ -181,7 +181,7 @@ public class MarineTroopontower : MonoBehaviour
 						}
 					
                     // Random.Range(0,5) yields 0 to 4, so this runs on a one-in-five roll.
-                    if (num == 0)
+                    if (hitRoll == 0)
                     {
                         isZombieHitPlayer=true;
 						Vector3 incomingVec = hit.point - transform.position;
